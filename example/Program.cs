@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static class Program
@@ -22,6 +23,11 @@ public static class Program
 
         Scene("Title", Title);
         Scene("Select", Select);
+        Scene("Openning", Openning);
+        Scene("NormalEndManager", NormalEndManager);
+        Scene("NormalEnd", NormalEnd);
+        Scene("HalfEnd", HalfEnd);
+        Scene("UnityPhysicsTrigger", UnityPhysicsTrigger);
 
         Screen.width = 1000;
         Screen.height = 2000;
@@ -147,5 +153,72 @@ public static class Program
         }
 
         Add<AdInterstitial>("AdInterstitial");
+    }
+
+    //GameManager の ui: ツールのパネル、フェード、テキストウィンドウ
+    static void Stage(GameManager manager)
+    {
+        var text = Add<Text>("Up_Text", false);
+        text.gameObject.AddComponent<Animator>();
+        manager.ui = new GameManager.GameUI
+        {
+            tool = new GameManager.Tool { top = Panel("top"), action = Panel("action"), move = Panel("move") },
+            fade = Fade(),
+            text = text,
+            upscreens = new[] { text.gameObject },
+        };
+    }
+
+    static GameManager.ToolPanel Panel(string name) => new GameManager.ToolPanel { obj = Obj(name, false) };
+
+    static void Openning()
+    {
+        var manager = Add<OpeningManager>("OpeningManager");
+        Stage(manager);
+        manager.screens = new[] { Obj("Screen_00"), Obj("Screen_01", false) };
+    }
+
+    static void NormalEndManager()
+    {
+        var manager = Add<NormalEndManager>("NormalEndManager");
+        Stage(manager);
+        Fill(manager, "boynobj02", "girlnobj02", "neobj", "blackbackbtn", "result");
+        foreach (var obj in new[] { manager.boynObj01, manager.girlnobj01, manager.boynobj02 })
+        {
+            obj.AddComponent<TweenAlpha>();
+        }
+    }
+
+    static void NormalEnd()
+    {
+        var end = Add<NormalEnd>("NormalEnd");
+        Fill(end, "btn");
+        end.frames.Add(Add<TweenAlpha>("frames0"));
+        end.frames.Add(Add<TweenAlpha>("frames1"));
+    }
+
+    static void HalfEnd()
+    {
+        var end = Add<HalfEnd>("HalfEnd");
+        Fill(end, "btn");
+        for (int i = 0; i < 4; i++) end.texts.Add(Add<TweenAlpha>("texts" + i));
+    }
+
+    static void UnityPhysicsTrigger()
+    {
+        var trigger = Add<UnityPhysicsTrigger>("UnityPhysicsTrigger");
+        var lamp = Obj("Lamp", false);
+        Set(trigger, "target", new List<GameObject> { Add<Collider>("Ball").gameObject });
+        Add<Collider>("Stone");
+        Set(trigger, "Enter_Event", Event(() => lamp.SetActive(true)));
+        Set(trigger, "Stay_Event", Event(() => Debug.Log("Stay " + trigger.object_name)));
+        Set(trigger, "Exit_Event", Event(() => lamp.SetActive(false)));
+    }
+
+    static UnityEvent Event(Action call)
+    {
+        var e = new UnityEvent();
+        e.AddListener(call);
+        return e;
     }
 }
