@@ -100,14 +100,11 @@ public static class Program
     {
         foreach (var field in target.GetType().GetFields())
         {
-            if (field.FieldType == typeof(GameObject))
-            {
-                field.SetValue(target, Obj(field.Name, !hidden.Contains(field.Name)));
-            }
-            else if (field.FieldType.IsSubclassOf(typeof(Component)))
-            {
-                field.SetValue(target, Obj(field.Name, !hidden.Contains(field.Name)).AddComponent(field.FieldType));
-            }
+            bool is_obj = field.FieldType == typeof(GameObject);
+            if (!is_obj && !field.FieldType.IsSubclassOf(typeof(Component))) continue;
+
+            var obj = Obj(field.Name, !hidden.Contains(field.Name));
+            field.SetValue(target, is_obj ? obj : obj.AddComponent(field.FieldType));
         }
     }
 

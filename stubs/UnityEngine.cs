@@ -46,7 +46,7 @@ namespace UnityEngine
 
         public static void Run(float seconds)
         {
-            for (int end = frame + (int)Math.Round(seconds / step); frame < end;)
+            for (int end = frame + Frames(seconds); frame < end;)
             {
                 frame++;
                 foreach (var b in behaviours.ToArray())
@@ -79,6 +79,9 @@ namespace UnityEngine
             }
             return null;
         }
+
+        //秒数をフレーム数に
+        internal static int Frames(float seconds) => (int)Math.Round(seconds / step);
 
         static object Call(MonoBehaviour b, string name) => Method(b.GetType(), name)?.Invoke(b, null);
     }
@@ -188,7 +191,7 @@ namespace UnityEngine
                 return;
             }
             current = routine.Current;
-            if (current is WaitForSeconds wait) until = PlayerLoop.frame + (int)Math.Round(wait.seconds / PlayerLoop.step);
+            if (current is WaitForSeconds wait) until = PlayerLoop.frame + PlayerLoop.Frames(wait.seconds);
         }
     }
 
