@@ -175,7 +175,6 @@ public class TitleManager : MonoBehaviour {
             AdInterstitial.IsExclusion = true;
         }
 
-        string url = "https://games.example/api/template/escape/privacypolicy.html";
-        Application.OpenURL(url);
+        Application.OpenURL(Constans.PolicyURL);
     }
 }
