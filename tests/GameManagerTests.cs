@@ -39,7 +39,7 @@ public class GameManagerTests
     public void BlankRowEndsBlockAndOnlyEventBlockShowsMovePanel()
     {
         Host.Run("wait 2\n", "Openning");
-        var manager = (GameManager)Program.objects["OpeningManager"].GetComponent<OpeningManager>();
+        var manager = Program.objects["OpeningManager"].GetComponent<OpeningManager>();
         var output = new StringWriter();
         System.Console.SetOut(output);
 
